@@ -49,7 +49,7 @@ namespace PhoneHost
             }
             catch (Exception exception)
             {
-                if (!app.OnUnhandledException(exception))
+                if (!app.OnUnhandledException())
                 {
                     Console.WriteLine("The app ends on an unhandled exception: " + exception.Message);
                     return null;

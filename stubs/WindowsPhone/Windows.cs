@@ -55,9 +55,9 @@ namespace System.Windows
         /// <summary>
         /// Raises UnhandledException and tells whether a handler handled the exception.
         /// </summary>
-        internal bool OnUnhandledException(Exception exception)
+        internal bool OnUnhandledException()
         {
-            ApplicationUnhandledExceptionEventArgs args = new ApplicationUnhandledExceptionEventArgs(exception);
+            ApplicationUnhandledExceptionEventArgs args = new ApplicationUnhandledExceptionEventArgs();
             this.UnhandledException?.Invoke(this, args);
             return args.Handled;
         }
@@ -159,17 +159,10 @@ namespace System.Windows
     }
 
     /// <summary>
-    /// The exception that escaped a handler; Handled keeps the app running.
+    /// The data of an exception that escaped a handler; Handled keeps the app running.
     /// </summary>
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        public ApplicationUnhandledExceptionEventArgs(Exception exception)
-        {
-            this.ExceptionObject = exception;
-        }
-
-        public Exception ExceptionObject { get; private set; }
-
         public bool Handled { get; set; }
     }
 
