@@ -1,5 +1,6 @@
 namespace Tests
 {
+    using System.Collections.Generic;
     using System.IO;
     using Xml_deserializer;
     using Xunit;
@@ -14,6 +15,7 @@ namespace Tests
         {
             string file = Path.GetTempFileName();
             Assert.True(Xml.Serialize(new Sample { Name = "trip", Count = 3 }, file));
+            Assert.False(Xml.Serialize(new Dictionary<string, int>(), file));
             Sample read = Xml.Deserialize<Sample>(file);
             File.Delete(file);
             Assert.Equal("trip", read.Name);
