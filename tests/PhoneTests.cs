@@ -10,7 +10,7 @@ namespace Tests
     using Xunit;
 
     /// <summary>
-    /// The calculator's screen jobs, run on the phone with a user's actions.
+    /// The calculator's screens, run on the phone with a user's actions.
     /// </summary>
     public class PhoneTests
     {
